@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public enum GoogleAnalyticsHitType 
+{
+	PAGEVIEW,
+	APPVIEW,
+	EVENT,
+	TRANSACTION,
+	ITEM,
+	SOCIAL, 
+	EXCEPTION,
+	TIMING,
+	SCREENVIEW
+}
