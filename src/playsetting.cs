@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class playsetting : MonoBehaviour
+{
+	public MeshRenderer car;
+
+	public void _SetCarColor (Color32 color)
+	{
+		car.material.color = color;
+	}
+}
