@@ -28,6 +28,7 @@ public class serverstatics : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		StartCoroutine (StartServerByCodeC ());
 	}
 
 	void OnDisable ()

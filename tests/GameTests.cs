@@ -1,6 +1,11 @@
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Prime31;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -241,5 +246,45 @@ public class GameTests
 
 		showcase.gameObject.SendMessage ("SetCar03");
 		Assert.Same (showcase.car03_lightmap, LightmapSettings.lightmaps[0].lightmapFar);
+	}
+
+	[Fact]
+	public void SettingsButtonDimsThenOpensTheSettings ()
+	{
+		LevelManager manager = Add<LevelManager> ("LevelManager");
+		manager.settings = new GameObject ("settings");
+		manager.settings.SetActive (false);
+		UISprite button = Add<UISprite> ("setting");
+		button.gameObject.AddComponent<settingbutton> ();
+		Load (manager, button);
+
+		button.gameObject.SendMessage ("OnClick");
+		Assert.Equal (0.5f, button.alpha);
+		MonoBehaviour.LetTimePass (0.25f);
+		Assert.Equal (1f, button.alpha);
+		Assert.True (manager.settings.activeSelf);
+	}
+
+	[Fact]
+	public void ServerSwitchesAreReadAtStartAndKeptWhenTheServerIsGone ()
+	{
+		TcpListener server = new TcpListener (IPAddress.Loopback, 0);
+		server.Start ();
+		Task.Run (() => {
+			using Socket client = server.AcceptSocket ();
+			client.Receive (new byte[4096]);
+			client.Send (Encoding.ASCII.GetBytes ("HTTP/1.1 200 OK\r\nContent-Length: 6\r\nConnection: close\r\n\r\n1:0:45"));
+		});
+		Application.platform = RuntimePlatform.Android;
+		serverstatics statics = Add<serverstatics> ("serverstatics");
+		statics.serverUrl = "http://127.0.0.1:" + ((IPEndPoint) server.LocalEndpoint).Port + "/";
+		Load (statics);
+		Assert.Equal ((true, false, 45), (serverstatics.admobEnable, serverstatics.appnextEnable, serverstatics.addRefreshTime));
+		Assert.NotNull (Prime31.AdMobAndroid.requestedInterstitial);
+		Assert.NotNull (Advertisement.gameId);
+
+		server.Stop ();
+		Load (statics);
+		Assert.Equal ((true, false, 45), (serverstatics.admobEnable, serverstatics.appnextEnable, serverstatics.addRefreshTime));
 	}
 }
