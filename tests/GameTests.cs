@@ -38,6 +38,15 @@ public class GameTests
 				script.gameObject.SendMessage (message);
 	}
 
+	// an object with a component and the script that uses it, loaded
+	static T Loaded<T, TScript> () where T : Component, new () where TScript : Component, new ()
+	{
+		T component = Add<T> ("object");
+		component.gameObject.AddComponent<TScript> ();
+		Load (component);
+		return component;
+	}
+
 	static thmButton Theme (int index, mainmenu menu = null)
 	{
 		thmButton button = Add<thmButton> ("thm_" + index);
@@ -156,13 +165,9 @@ public class GameTests
 	[Fact]
 	public void ShadowsAreHardOnlyWhenRealTimeShadowsAreOn ()
 	{
-		Light on = Add<Light> ("light");
-		on.gameObject.AddComponent<setRTS> ();
-		Load (on);
+		Light on = Loaded<Light, setRTS> ();
 		PlayerPrefs.SetInt ("RTS", 1);
-		Light off = Add<Light> ("light");
-		off.gameObject.AddComponent<setRTS> ();
-		Load (off);
+		Light off = Loaded<Light, setRTS> ();
 		Assert.Equal (LightShadows.Hard, on.shadows);
 		Assert.Equal (LightShadows.None, off.shadows);
 	}
@@ -170,13 +175,9 @@ public class GameTests
 	[Fact]
 	public void AnchorGoesToTheSavedSide ()
 	{
-		UIAnchor left = Add<UIAnchor> ("anchor");
-		left.gameObject.AddComponent<smartAnchor> ();
-		Load (left);
+		UIAnchor left = Loaded<UIAnchor, smartAnchor> ();
 		PlayerPrefs.SetInt ("ANCHOR", 1);
-		UIAnchor right = Add<UIAnchor> ("anchor");
-		right.gameObject.AddComponent<smartAnchor> ();
-		Load (right);
+		UIAnchor right = Loaded<UIAnchor, smartAnchor> ();
 		Assert.Equal ((UIAnchor.Side.TopLeft, 0.035f), (left.side, left.relativeOffset.x));
 		Assert.Equal ((UIAnchor.Side.TopRight, -0.035f), (right.side, right.relativeOffset.x));
 	}
